@@ -41,8 +41,8 @@ namespace UnityEngine
 			this.name = name;
 			activeSelf = true;
 			all.Add(this);
+			// Only a RectTransform is taken from the list: it makes the object a UI one.
 			transform = (Transform)AddComponent(components.Contains(typeof(RectTransform)) ? typeof(RectTransform) : typeof(Transform));
-			foreach (Type type in components.Where(t => !typeof(Transform).IsAssignableFrom(t))) AddComponent(type);
 		}
 
 		public GameObject gameObject { get { return this; } }

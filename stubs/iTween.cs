@@ -24,7 +24,6 @@ public class iTween : MonoBehaviour
 		tween.to = tween.from = target.transform.localScale;
 		if (args.Contains("x")) tween.from.x = Convert.ToSingle(args["x"]);
 		if (args.Contains("y")) tween.from.y = Convert.ToSingle(args["y"]);
-		if (args.Contains("z")) tween.from.z = Convert.ToSingle(args["z"]);
 		tween.time = Convert.ToSingle(args["time"]);
 		target.transform.localScale = tween.from;
 	}
