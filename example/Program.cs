@@ -15,7 +15,7 @@ public static class Host
 {
 	// Settings, LevelComplete, LevelFail and Level4 to Level15 hold no script of the game: empty.
 	public static readonly string[] Scenes = new[] { "MenuNew", "CharSel", "LevelSelection", "Loading", "AssistantLevel2", "AssistantLevel3",
-		"BossLevel", "Store", "Settings", "LevelComplete", "LevelFail" }.Concat(Enumerable.Range(1, 15).Select(n => "Level" + n)).ToArray();
+		"AssistantLevel4", "BossLevel", "Store", "Settings", "LevelComplete", "LevelFail" }.Concat(Enumerable.Range(1, 15).Select(n => "Level" + n)).ToArray();
 	const float Frame = 1f / 30;
 	static List<GameObject> kept = new List<GameObject>();
 	static bool touching;
@@ -188,7 +188,7 @@ public static class Host
 			Make("Close", saveMe);
 			BuildPlayer().SaveMeObj = saveMe;
 		}
-		if (scene == "AssistantLevel2" || scene == "AssistantLevel3" || scene == "BossLevel")
+		if (scene == "AssistantLevel2" || scene == "AssistantLevel3" || scene == "AssistantLevel4" || scene == "BossLevel")
 		{
 			NoOfTimesAssistantLevelPlayed spot = Add<NoOfTimesAssistantLevelPlayed>("EncounterSpot");
 			spot.transform.position = new Vector3(0, 0, 10);

@@ -76,6 +76,18 @@ public class NoOfTimesAssistantLevelPlayed : MonoBehaviour {
 			}
 		}
 
+		if(Application.loadedLevelName == "AssistantLevel4")
+		{
+			if(PlayerPrefs.GetInt("NoOfTimeAssistant4LevelPlayed") == 0)
+			{
+				Asistant.gameObject.GetComponent<EnemyController>().StaminaOfTheEnemy = 2;
+			}
+			if(PlayerPrefs.GetInt("NoOfTimeAssistant4LevelPlayed") > 0)
+			{
+				Asistant.gameObject.GetComponent<EnemyController>().StaminaOfTheEnemy = 0.5f;
+			}
+		}
+
 		if(Application.loadedLevelName == "BossLevel")
 		{
 			if(PlayerPrefs.GetInt("NoOfTimeBossLevelPlayed") == 0)

@@ -301,6 +301,9 @@ public class JobTests
 		PlayerPrefs.SetInt("NoOfTimeAssistant3LevelPlayed", 1);
 		Play("AssistantLevel3");
 		Assert.Equal(0.5f, Find<EnemyController>().StaminaOfTheEnemy);
+		PlayerPrefs.SetInt("NoOfTimeAssistant4LevelPlayed", 1);
+		Play("AssistantLevel4");
+		Assert.Equal(0.5f, Find<EnemyController>().StaminaOfTheEnemy);
 	}
 
 	[Fact]
