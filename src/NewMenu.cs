@@ -24,7 +24,7 @@ public class NewMenu : MonoBehaviour {
 		{
 			Advertisement.Initialize("YOUR_UNITY_ADS_GAME_ID",false);
 		}
-		if(GameConfigs2015.mee){
+		if(gameConfigs.mee){
 			gameConfigs.mee.runActions(gameConfigs.MENU_page,1);
 			PlusButtonsAPIExample.mee.ShoweButtons();
 

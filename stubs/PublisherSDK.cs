@@ -12,12 +12,6 @@ public class gameConfigs : MonoBehaviour
 	public void jarToast(string message) { Debug.Log("SDK toast: " + message); }
 }
 
-// The same object as gameConfigs, under its other name.
-public static class GameConfigs2015
-{
-	public static gameConfigs mee { get { return gameConfigs.mee; } }
-}
-
 public class PlusButtonsAPIExample : MonoBehaviour
 {
 	public static PlusButtonsAPIExample mee;
