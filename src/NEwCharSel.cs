@@ -153,10 +153,10 @@ public class NEwCharSel : MonoBehaviour {
 			NextBtn.gameObject.SetActive(true);
 		}
 		if(CountForCharsel == 1){
-			Quaternion OrigTemp = Quaternion.Euler(0, 0, 0);
+			Quaternion TargetRotation = Quaternion.Euler(0, 0, 0);
 			// Time.deltaTime * 100 caps the turn at 100 degrees per second, so one 72-degree step
 			// takes about 0.72 s.
-			this.RotaingObj.transform.rotation = Quaternion.RotateTowards(this.RotaingObj.transform.rotation, OrigTemp, Time.deltaTime * 100f);
+			this.RotaingObj.transform.rotation = Quaternion.RotateTowards(this.RotaingObj.transform.rotation, TargetRotation, Time.deltaTime * 100f);
 			// OriginalMAt and ShadedMAt must each hold at least five entries, indexed by character
 			// minus one.
 			Player1Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = OriginalMAt[0];
@@ -166,8 +166,8 @@ public class NEwCharSel : MonoBehaviour {
 			Player5Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = ShadedMAt[4];
 		}
 		if(CountForCharsel == 2){
-			Quaternion OrigTemp = Quaternion.Euler(0, 72, 0);
-			this.RotaingObj.transform.rotation = Quaternion.RotateTowards(this.RotaingObj.transform.rotation, OrigTemp, Time.deltaTime * 100f);
+			Quaternion TargetRotation = Quaternion.Euler(0, 72, 0);
+			this.RotaingObj.transform.rotation = Quaternion.RotateTowards(this.RotaingObj.transform.rotation, TargetRotation, Time.deltaTime * 100f);
 			Player1Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = ShadedMAt[0];
 			Player2Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = OriginalMAt[1];
 			Player3Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = ShadedMAt[2];
@@ -175,8 +175,8 @@ public class NEwCharSel : MonoBehaviour {
 			Player5Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = ShadedMAt[4];
 		}
 		if(CountForCharsel == 3){
-			Quaternion OrigTemp = Quaternion.Euler(0, 144, 0);
-			this.RotaingObj.transform.rotation = Quaternion.RotateTowards(this.RotaingObj.transform.rotation, OrigTemp, Time.deltaTime * 100f);
+			Quaternion TargetRotation = Quaternion.Euler(0, 144, 0);
+			this.RotaingObj.transform.rotation = Quaternion.RotateTowards(this.RotaingObj.transform.rotation, TargetRotation, Time.deltaTime * 100f);
 			Player1Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = ShadedMAt[0];
 			Player2Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = ShadedMAt[1];
 			Player3Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = OriginalMAt[2];
@@ -184,8 +184,8 @@ public class NEwCharSel : MonoBehaviour {
 			Player5Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = ShadedMAt[4];
 		}
 		if(CountForCharsel == 4){
-			Quaternion OrigTemp = Quaternion.Euler(0, 216, 0);
-			this.RotaingObj.transform.rotation = Quaternion.RotateTowards(this.RotaingObj.transform.rotation, OrigTemp, Time.deltaTime * 100f);
+			Quaternion TargetRotation = Quaternion.Euler(0, 216, 0);
+			this.RotaingObj.transform.rotation = Quaternion.RotateTowards(this.RotaingObj.transform.rotation, TargetRotation, Time.deltaTime * 100f);
 			Player1Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = ShadedMAt[0];
 			Player2Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = ShadedMAt[1];
 			Player3Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = ShadedMAt[2];
@@ -193,8 +193,8 @@ public class NEwCharSel : MonoBehaviour {
 			Player5Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = ShadedMAt[4];
 		}
 		if(CountForCharsel == 5){
-			Quaternion OrigTemp = Quaternion.Euler(0, 288, 0);
-			this.RotaingObj.transform.rotation = Quaternion.RotateTowards(this.RotaingObj.transform.rotation, OrigTemp, Time.deltaTime * 100f);
+			Quaternion TargetRotation = Quaternion.Euler(0, 288, 0);
+			this.RotaingObj.transform.rotation = Quaternion.RotateTowards(this.RotaingObj.transform.rotation, TargetRotation, Time.deltaTime * 100f);
 			Player1Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = ShadedMAt[0];
 			Player2Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = ShadedMAt[1];
 			Player3Obj.gameObject.GetComponent<SkinnedMeshRenderer>().material = ShadedMAt[2];
