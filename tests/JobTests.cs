@@ -39,7 +39,7 @@ public class JobTests
 	int Logged(string text) { return Regex.Matches(log.ToString(), Regex.Escape(text)).Count; }
 
 	[Fact]
-	public void Job1MenuOpens()
+	public void MenuOpens()
 	{
 		Host.Start("MenuNew");
 		Host.Run(1f / 30);
@@ -61,7 +61,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job2MenuButtons()
+	public void MenuButtons()
 	{
 		Play("MenuNew", "MoreGames", "Play");
 		Assert.Equal("CharSel", Scene);
@@ -79,7 +79,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job3AchievementsAndLeaderboard()
+	public void AchievementsAndLeaderboard()
 	{
 		Play("MenuNew", "Ach", "Ldb");
 		Assert.Equal(1, Logged("Play Games: achievements requested"));
@@ -87,7 +87,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job4EscapeOnMenuShowsExitDialog()
+	public void EscapeOnMenuShowsExitDialog()
 	{
 		Play("MenuNew", "Escape");
 		Assert.Equal(1, Logged("SDK: exit dialog shown"));
@@ -95,7 +95,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job5CharacterBrowsing()
+	public void CharacterBrowsing()
 	{
 		PlayerPrefs.SetInt("SoundBool", 1);
 		Play("CharSel", "Next");
@@ -115,7 +115,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job6BuyingACharacterWithCoins()
+	public void BuyingACharacterWithCoins()
 	{
 		PlayerPrefs.SetInt("TotalScore", 25000);
 		Play("CharSel");
@@ -135,7 +135,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job7SelectBackAndEscape()
+	public void SelectBackAndEscape()
 	{
 		Play("CharSel", "Select");
 		Assert.Equal("LevelSelection", Scene);
@@ -147,7 +147,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job8BuyAllAsksBillingWhichAnswersUnpaid()
+	public void BuyAllAsksBillingWhichAnswersUnpaid()
 	{
 		Play("CharSel", "BuyAllChars", "Next");
 		Assert.Equal(1, Logged("purchase of " + InAppPurchaseManager.allSkus[5] + " requested; unpaid"));
@@ -158,7 +158,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job9LevelSelectLocksAndPages()
+	public void LevelSelectLocksAndPages()
 	{
 		Play("LevelSelection");
 		Assert.True(Shown("1"));
@@ -180,7 +180,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job10PickingALevelLoadsIt()
+	public void PickingALevelLoadsIt()
 	{
 		Play("LevelSelection", "1");
 		Assert.Equal(1, PlayerPrefs.GetInt("ClickedLevel"));
@@ -189,7 +189,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job11LevelFightCountsDeathsOnceAndCompletes()
+	public void LevelFightCountsDeathsOnceAndCompletes()
 	{
 		Play("Level2", "hit:40");
 		Assert.Equal(0.6f, Find<NewGameMAnager>().AllEnemyHealths[0].GetComponent<Image>().fillAmount, 3);
@@ -206,7 +206,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job12PauseStopsTime()
+	public void PauseStopsTime()
 	{
 		Play("Level1", "Pause");
 		Assert.True(Shown("PausePanel"));
@@ -214,7 +214,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job13Joystick()
+	public void Joystick()
 	{
 		Play("Level1", "drag:100,200");
 		Assert.Equal(1, NewTouch.InputVector.z, 3);
@@ -233,7 +233,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job14EncounterPausesOnceAndContinueUndoesIt()
+	public void EncounterPausesOnceAndContinueUndoesIt()
 	{
 		Play("AssistantLevel2", "drag:100,200");
 		Assert.Equal(2, Find<EnemyController>().StaminaOfTheEnemy);
@@ -248,7 +248,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job15SaveMeRevivesAfterAFinishedVideo()
+	public void SaveMeRevivesAfterAFinishedVideo()
 	{
 		Play("MenuNew", "Play", "Select", "1", "die", "VideoBtn");
 		Assert.Equal(100, PlayerController.Instance.HealthOfThePlayer);
@@ -259,7 +259,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Job16StoreVideoPaysCoins()
+	public void StoreVideoPaysCoins()
 	{
 		Play("MenuNew", "Store", "WatchVideo");
 		Assert.Equal(500, PlayerPrefs.GetInt("TotalScore"));
