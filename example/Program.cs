@@ -16,7 +16,7 @@ public static class Host
 	// Settings, LevelComplete, LevelFail and Level4 to Level15 hold no script of the game: empty.
 	public static readonly string[] Scenes = new[] { "MenuNew", "CharSel", "LevelSelection", "Loading", "AssistantLevel2", "AssistantLevel3",
 		"AssistantLevel4", "BossLevel", "Store", "Settings", "LevelComplete", "LevelFail" }.Concat(Enumerable.Range(1, 15).Select(n => "Level" + n)).ToArray();
-	const float Frame = 1f / 30;
+	public const float Frame = 1f / 30;
 	static List<GameObject> kept = new List<GameObject>();
 	static bool touching;
 

@@ -42,7 +42,7 @@ public class JobTests
 	public void MenuOpens()
 	{
 		Host.Start("MenuNew");
-		Host.Run(1f / 30);
+		Host.Run(Host.Frame);
 		Assert.Equal(0, GameObject.Find("Play").transform.localScale.x);
 		Host.Run(3);
 		Assert.Equal(1, GameObject.Find("Play").transform.localScale.x, 3);
@@ -70,11 +70,11 @@ public class JobTests
 		Assert.Equal(2, Logged("Sound: Click"));
 		Play("MenuNew");
 		Host.Do("Settings");
-		Host.Run(1f / 30);
+		Host.Run(Host.Frame);
 		Assert.Equal("Settings", Scene);
 		Play("MenuNew");
 		Host.Do("Store");
-		Host.Run(1f / 30);
+		Host.Run(Host.Frame);
 		Assert.Equal("Store", Scene);
 	}
 
